@@ -119,8 +119,7 @@ public class D3TripCharacter : MonoBehaviour
         }
 
             ind = gm.FindMissionIndex(18);
-            // Mission 18 completes only while hasCollected is false; nothing in this class sets it
-            // true after Start.
+            // Mission 18 completes only while no mushroom has been collected in this run.
             if (ind != -1&&!hasCollected)
             {
                 ActiveMission am = gm.GetActiveMission(ind);
@@ -325,9 +324,9 @@ public class D3TripCharacter : MonoBehaviour
             yield return new WaitForSeconds(.2f);
             
 
-            whiteScreen.EnableWhite();
+            whiteScreen.EnableWhite(0.1f);
             yield return new WaitForSeconds(0.1f);
-            whiteScreen.DisableWhite();
+            whiteScreen.DisableWhite(0.2f);
 
             // Impulse of 40 along the direction away from the hazard.
             SetRagdoll(true, dieDirection.normalized  * 40);
@@ -398,9 +397,9 @@ private IEnumerator DisableAura()
             anim.enabled = false;
             rigidbody.isKinematic = true;
 
-            whiteScreen.EnableWhite();
+            whiteScreen.EnableWhite(0.1f);
             yield return new WaitForSeconds(0.1f);
-            whiteScreen.DisableWhite();
+            whiteScreen.DisableWhite(0.2f);
             yield return new WaitForSeconds(0.2f);
 
             // Fixed impulse up and forward, not dependent on where the hazard is.
@@ -463,6 +462,7 @@ private IEnumerator DisableAura()
 
     IEnumerator coin(GameObject coin)
     {
+        hasCollected = true;
         yield return null;
     }
 

@@ -849,7 +849,7 @@ public sealed class GameManager : MonoBehaviour
 		}
 		// Moves past entries whose mission type already sits in an active slot, wrapping and
 		// raising levelCycle the same way as above.
-		while(FindMissionIndex(Mission.MissionList[missionIndex].mission.missionID) > 0)
+		while(FindMissionIndex(Mission.MissionList[missionIndex].mission.missionID) >= 0)
 		{
 			missionIndex++;
 			if(missionIndex % Mission.MissionList.Length == 0)

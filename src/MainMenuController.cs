@@ -174,6 +174,7 @@ public class MainMenuController : MonoBehaviour {
 				}
 
 				else if(hit.transform.name == "reset"){
+					ResetGame();
 				}
 
 				else if(hit.transform.name == "twitter-button"){

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// One builder for each scene index, as the build settings of the engine would list the scenes.
+/// </summary>
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.RegisterScene(0, Scene0.Build);
+		Engine.RegisterScene(1, Scene1.Build);
+		Engine.RegisterScene(4, Scene4.Build);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A melee gnome, the root of its collider. Touching it hurts only while it is attacking.
+/// </summary>
+public class PlatformGnomeMelee : MonoBehaviour {
+
+	public bool attacking;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Stand-in for the billing plug-in's product: one product the store knows, by id.
+/// </summary>
+public class IAPProduct {
+	public string productId;
+}
