@@ -44,8 +44,9 @@ public static class Scene3
 		ch.AddComponent<Rigidbody>();
 		D3TripCharacter character = ch.AddComponent<D3TripCharacter>();
 		character.horizontalSpeedBase = 10f;
+		character.horizontalSpeed = 10f;
 		character.jumpForce = 20f;
-		character.density = 1f;
+		character.density = 0.04f;
 		character.bounceMat = new PhysicMaterial();
 		Make.Obj("aura", ch);
 		GameObject trig = Make.Obj("trig", ch);
@@ -71,15 +72,15 @@ public static class Scene3
 		string[] pieces = { "Land", "LandLeft", "LandRight" };
 		GameObject[] prefabs = new GameObject[3];
 		for (int i = 0; i < 3; i++) {
-			Make.Obj(pieces[i], lands.gameObject, 0f, -50f).AddComponent<MeshRenderer>().transform.localScale = new Vector3(2f, 1f, 1f);
+			Make.Obj(pieces[i], lands.gameObject, 0f, -50f).AddComponent<MeshRenderer>().transform.localScale = new Vector3(2f, 5f, 1f);
 			prefabs[i] = Engine.Prefab(pieces[i]);
 			prefabs[i].AddComponent<MeshRenderer>();
-			prefabs[i].transform.localScale = new Vector3(2f, 1f, 1f);
+			prefabs[i].transform.localScale = new Vector3(2f, 5f, 1f);
 		}
 		lands.land = prefabs[0];
 		lands.landLeft = prefabs[1];
 		lands.landRight = prefabs[2];
-		lands.startVector = new Vector3(-10f, -3f, 0f);
+		lands.startVector = new Vector3(-10f, -5f, 0f);
 		lands.mat = new PhysicMaterial();
 		lands.character = ch.transform;
 		lands.parents = Make.Obj("Lands").transform;
@@ -97,7 +98,7 @@ public static class Scene3
 		coins.inekorn = Engine.Prefab("acne");
 		coins.inekorn.tag = "tripAcne";
 		coins.inekorn.AddComponent<MeshRenderer>();
-		Trigger(coins.inekorn, 1f);
+		Trigger(coins.inekorn, 0.75f);
 		coins.kabak = Engine.Prefab("kabak");
 		coins.kabak.tag = "tripKabak";
 		coins.kabak.AddComponent<MeshRenderer>();

@@ -42,12 +42,14 @@ public class PlatformController : MonoBehaviour {
 				vel.x = walk && !character.isBlocked ? character.direction.x * character.moveSpeed : 0f;
 				character.rigidbody.velocity = vel;
 			}
-			if (character.isGrounded && !wasGrounded){
-				character.PlayAudio("fall", false);
-			}
 		}
 		character.PlayAudio("walk", walk && character.isGrounded);
-		if (walk != walking && !character.isDead){
+		// A start or stop of the walk, or a landing, picks the run or the idle.
+		bool landed = character.isGrounded && !wasGrounded;
+		if (landed && isEnabled){
+			character.PlayAudio("fall", false);
+		}
+		if ((walk != walking || landed) && !character.isDead){
 			character.anim.CrossFade(walk ? "fukko_run" : "fukko_idle");
 		}
 		walking = walk;

@@ -119,9 +119,11 @@ public class ShopTests
 
 		// the next day wears it
 		gm.GameDay = 2;
-		Play.Type("tap back-button", "wait 2");
-		Assert.True(Count("loaded scene 2") + Count("scene 2 is not built here") == 1);
-		Assert.Equal("horse", PlayerPrefs.GetString("active-costume"));
+		Play.Type("tap back-button", "wait 1");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.NotNull(GameObject.Find("Goblin"));
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "fukko-horse");
+		Assert.Contains(Engine.Objects, o => o.name == "fukko-original" && !o.activeSelf);
 	}
 
 	[Fact]

@@ -55,7 +55,7 @@ namespace UnityEngine {
 					continue;
 				bool own = k.Assembly == typeof(Cloner).Assembly;
 				foreach (FieldInfo f in k.GetFields(Fields))
-					if (!f.IsInitOnly && (own || f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)))
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (own || f.IsPublic))
 						f.SetValue(to, Copy(f.GetValue(from), map));
 			}
 		}

@@ -45,12 +45,12 @@ namespace UnityEngine {
 			return p == null ? go.name : PathOf(p.gameObject) + "/" + go.name;
 		}
 
+		// the last run ends as the engine's does on quitting (OnDisable, OnDestroy), then all is new
 		public static void Reset () {
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
+			building = false;
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null)
+					DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();
 			destroyQueue.Clear();
@@ -59,7 +59,6 @@ namespace UnityEngine {
 			loads.Clear();
 			scenes.Clear();
 			built.Clear();
-			building = false;
 			fixedTime = 0;
 			QuitRequested = false;
 			Application.loadedLevel = 0;

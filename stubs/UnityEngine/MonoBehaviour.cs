@@ -1,5 +1,6 @@
-// Stands in for the Unity engine's MonoBehaviour: a script whose messages (Awake, Start, Update...)
-// the engine finds by name, with coroutines and repeated invokes.
+// Stands in for the Unity engine's MonoBehaviour, Coroutine and yield instructions (WaitForSeconds,
+// WaitForFixedUpdate, WaitForEndOfFrame): a script whose messages (Awake, Start, Update...) the
+// engine finds by name, with coroutines and repeated invokes.
 using System.Collections;
 
 namespace UnityEngine {

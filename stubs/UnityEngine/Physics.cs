@@ -88,7 +88,7 @@ namespace UnityEngine {
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		internal float mass = 1f;
+		public float mass = 1f;
 		public RigidbodyConstraints constraints;
 
 		public void AddForce (Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -101,11 +101,11 @@ namespace UnityEngine {
 			velocity = velocity + force;
 		}
 
-		// mass = density times the volume of the colliders that move with this body
+		// mass = density times the volume of the solid (not trigger) colliders that move with this body
 		public void SetDensity (float density) {
 			float volume = 0f;
 			foreach (Collider c in Physics.colliders) {
-				if (c.destroyed || c.body != this)
+				if (c.destroyed || c.isTrigger || c.body != this)
 					continue;
 				Vector3 s = c.bounds.size;
 				volume += c is SphereCollider ? (float)Math.PI / 6f * s.x * s.y * s.z : s.x * s.y * s.z;

@@ -22,6 +22,17 @@ namespace UnityEngine {
 
 		public Texture mainTexture;
 
+		internal Material Copy () {
+			Material m = new Material { mainTexture = mainTexture, name = name };
+			foreach (KeyValuePair<string, Color> p in colors)
+				m.colors[p.Key] = p.Value;
+			foreach (KeyValuePair<string, float> p in floats)
+				m.floats[p.Key] = p.Value;
+			foreach (KeyValuePair<string, Vector2> p in offsets)
+				m.offsets[p.Key] = p.Value;
+			return m;
+		}
+
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
 		Color GetColor (string property) {
@@ -41,12 +52,17 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		Material own;
+		Material shared;
+		[System.NonSerialized] Material own;
 		public bool enabled = true;
 		internal bool isPartOfStaticBatch;
 
-		// each renderer has a material of its own, made on first use
-		public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
+		// the material given is shared by the copies of this renderer; each one that reads its
+		// material gets a copy of its own, made on first use
+		public Material material {
+			get { return own ?? (own = shared == null ? new Material() : shared.Copy()); }
+			set { shared = own = value; }
+		}
 
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
