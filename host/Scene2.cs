@@ -95,7 +95,7 @@ public static class Scene2
 		Make.Label("temp-mission-text", temp);
 		Make.Obj("temp-particle", temp).AddComponent<ParticleSystem>();
 
-		// The missions slide in from the left anchor when paused; the script sets their place.
+		// The missions slide in when paused; the script sets their place on the anchor.
 		GameObject missions = Make.Obj("missions", Make.Obj("Anchor-Right", root, 560f, 0f), -1086f, -120f);
 		for (int i = 1; i <= 3; i++) {
 			GameObject holder = Make.Obj("mission-" + i + "-holder", missions, 0f, -100f * i);

@@ -18,6 +18,10 @@ public static class Scene3
 	/// </summary>
 	public static void Run(bool isTut)
 	{
+		// The project's layers: the pickup trigger (15) meets the mushrooms (8), not the land and
+		// acne (11) nor the rest (0), so a hazard is met once, by the body.
+		Physics.IgnoreLayerCollision(15, 0);
+		Physics.IgnoreLayerCollision(15, 11);
 		Make.Obj("TripGlobalDifficulty").AddComponent<TripGlobalDifficulty>();
 		GameObject white = Make.Obj("WhiteScreen", null, 0f, 1000f, -8f);
 		white.AddComponent<MeshRenderer>();
@@ -162,6 +166,7 @@ public static class Scene3
 	{
 		GameObject m = group == null ? Engine.Prefab(name) : Child(name, group, x, y);
 		m.tag = "coin";
+		m.layer = 8;
 		m.AddComponent<MeshRenderer>();
 		m.AddComponent<AudioSource>();
 		Trigger(m, 0.5f);

@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Scene 5, the platform tutorial: the day in its tutorial form, "Tutorial" with its hint and
 /// CONTINUE button on the HUD before the camera named Camera, and the tut_N triggers that show
-/// each hint as the character walks through them: the arrows where it starts, then the jump, the
-/// stress before the mushrooms, the bar, the key before the key, the double jump before the ice
-/// wall and the jump on the head before the yeti.
+/// each hint as the character walks through them. The character starts behind the wall, with
+/// a pit past the ground's left end, so that every hint comes before the mushrooms that fill
+/// the bar: more between the day's own and after them.
 /// </summary>
 public static class Scene5
 {
@@ -20,12 +20,21 @@ public static class Scene5
 		tut.continueButton = Make.Button("tut-continue", ui, 0f, -150f);
 		tut.continueButton.AddComponent<UILabel>();
 
-		// A second row of mushrooms where a jump reaches them, enough for the bar to fill.
-		GameObject mushroom = GameObject.Find("PlatformPool").GetComponent<PlatformPool>().mushroom;
-		for (int i = 0; i < 15; i++)
-			((GameObject)Object.Instantiate(mushroom)).transform.position = new Vector3(2f + i, 3.5f, 0f);
+		GameObject.Find("Char(Clone)").transform.position = new Vector3(-13f, 1f, 0f);
+		GameObject hell = Make.Obj("hell", null, -30f, -8f);
+		hell.tag = "hell";
+		BoxCollider pit = hell.AddComponent<BoxCollider>();
+		pit.isTrigger = true;
+		pit.size = new Vector3(30f, 2f, 1f);
 
-		float[] at = { 0f, 1.5f, 6f, 12f, 30f, 38f, 22f };
+		GameObject mushroom = GameObject.Find("PlatformPool").GetComponent<PlatformPool>().mushroom;
+		for (float x = 2.5f; x <= 19f; x += 0.5f)
+			if (x > 16f || x % 1f != 0f)
+				((GameObject)Object.Instantiate(mushroom)).transform.position = new Vector3(x, 1f, 0f);
+
+		// Arrows where it starts, the jump before the wall, the rest after the wall and the
+		// obstacle.
+		float[] at = { -13f, -11.5f, -7.5f, -6f, -2.5f, -1f, 0.5f };
 		for (int i = 0; i < at.Length; i++) {
 			GameObject trigger = Make.Obj("tut_" + i, null, at[i], 4f);
 			BoxCollider box = trigger.AddComponent<BoxCollider>();

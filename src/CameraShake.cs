@@ -7,8 +7,7 @@ using System.Collections;
 /// </summary>
 public class CameraShake : MonoBehaviour {
 
-	public float amount = 1f;
-
+	private float amount = 1f;
 	private bool shaking;
 	private Quaternion rest;
 

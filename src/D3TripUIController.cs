@@ -52,9 +52,8 @@ public class D3TripUIController : UIController {
 	IEnumerator ShowHints()
 	{
 		hintText.SetLocalText((int)GameManager.Labels.tutTRIP2);
-		yield return new WaitForSeconds(4f);
-		if (!character.isDead)
-			hintText.SetLocalText((int)GameManager.Labels.tutTRIP3);
+		yield return new WaitForSeconds(3f);
+		hintText.SetLocalText((int)GameManager.Labels.tutTRIP3);
 	}
 
 	void Update ()

@@ -430,6 +430,7 @@ public class PlatformCharacter : MonoBehaviour {
 			yield break;
 		} else {
 			gm.KeyUsed ();
+			uiController.DisableKeyButton ();
 
 			StartCoroutine(activeVault.GetComponent<PlatformVault>().OpenVault());
 			vaultSound.audio.Play ();

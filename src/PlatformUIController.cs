@@ -754,6 +754,7 @@ public class PlatformUIController : UIController {
 		yield return new WaitForSeconds(0.5f);
 		
 		homeButton.SetActive(true);
+		shroomText.text = gm.TotalMushrooms.ToString();
 		shroomText.gameObject.SetActive(true);
 		shroomIcon.SetActive(true);
 		if (!isTut)

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Stand-in for the NGUI interface kit's tween base: moves a value from where it was to a target
-/// over a duration, one step each Update in scaled time. Begin starts a fresh Linear, Once tween;
+/// over a duration, one step each Update in real time, as the kit's tweens ignore the time scale
+/// by default, so a paused game's menus still slide. Begin starts a fresh Linear, Once tween;
 /// callers set method and style after it. Once ends exactly on the target and disables itself;
 /// Loop starts again from the beginning; PingPong runs back and forth.
 /// </summary>
@@ -16,6 +17,7 @@ public abstract class NTweener : MonoBehaviour {
 	float duration = 1f;
 	float factor;
 	float direction = 1f;
+	float lastRealtime;
 
 	protected static T Prepare<T> (GameObject go, float duration) where T : NTweener {
 		T tween = go.GetComponent<T>();
@@ -25,6 +27,7 @@ public abstract class NTweener : MonoBehaviour {
 		tween.duration = duration;
 		tween.factor = 0f;
 		tween.direction = 1f;
+		tween.lastRealtime = Time.realtimeSinceStartup;
 		tween.method = Method.Linear;
 		tween.style = Style.Once;
 		tween.enabled = true;
@@ -32,7 +35,9 @@ public abstract class NTweener : MonoBehaviour {
 	}
 
 	protected void Update () {
-		factor += direction * Time.deltaTime / duration;
+		float now = Time.realtimeSinceStartup;
+		factor += direction * (now - lastRealtime) / duration;
+		lastRealtime = now;
 		if (factor >= 1f && style == Style.Once) {
 			Sample(1f);
 			enabled = false;

@@ -120,6 +120,21 @@ namespace UnityEngine {
 		internal static readonly List<Collider> colliders = new List<Collider>();
 		internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
 		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+		static readonly HashSet<int> ignored = new HashSet<int>();
+
+		// the project's layer collision matrix: a pair of layers set apart neither collides nor triggers
+		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore = true) {
+			int pair = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+			if (ignore)
+				ignored.Add(pair);
+			else
+				ignored.Remove(pair);
+		}
+
+		static bool Apart (Collider a, Collider b) {
+			int l1 = a.gameObject.layer, l2 = b.gameObject.layer;
+			return ignored.Contains(Math.Min(l1, l2) * 32 + Math.Max(l1, l2));
+		}
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, float distance, int layerMask) {
 			RaycastHit hit;
@@ -207,7 +222,7 @@ namespace UnityEngine {
 						continue;
 					Bounds moved = own.Key.bounds;
 					foreach (KeyValuePair<Collider, Bounds> other in solid)
-						if (other.Key.body != b && moved.Overlaps(other.Value) && moved.min.y - step.y >= other.Value.max.y - 1e-3f)
+						if (other.Key.body != b && !Apart(own.Key, other.Key) && moved.Overlaps(other.Value) && moved.min.y - step.y >= other.Value.max.y - 1e-3f)
 							lift = Math.Max(lift, other.Value.max.y - moved.min.y);
 				}
 			}
@@ -226,7 +241,7 @@ namespace UnityEngine {
 			List<Tuple<Collider, Collider>> entered = new List<Tuple<Collider, Collider>>();
 			for (int i = 0; i < live.Count; i++) {
 				for (int j = i + 1; j < live.Count; j++) {
-					if (!live[i].isTrigger && !live[j].isTrigger || owners[i] == owners[j] || !boxes[i].Overlaps(boxes[j]))
+					if (!live[i].isTrigger && !live[j].isTrigger || owners[i] == owners[j] || !boxes[i].Overlaps(boxes[j]) || Apart(live[i], live[j]))
 						continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(live[i], live[j]);
 					now.Add(pair);
@@ -252,6 +267,7 @@ namespace UnityEngine {
 			colliders.Clear();
 			bodies.Clear();
 			touching.Clear();
+			ignored.Clear();
 		}
 	}
 }
