@@ -40,7 +40,7 @@ public static class Scene3
 			pool.landPrefabs[i].gameObjects = new GameObject[3];
 			for (int j = 0; j < 3; j++) {
 				pool.landPrefabs[i][j] = Engine.Prefab("chunk");
-				Child("_statics", pool.landPrefabs[i][j], 0f, 0f);
+				Make.Obj("_statics", pool.landPrefabs[i][j], 0f, 0f);
 			}
 		}
 
@@ -110,8 +110,8 @@ public static class Scene3
 		D3TripKabak kabak = coins.kabak.AddComponent<D3TripKabak>();
 		kabak.eyeOpen = new Texture2D(1, 1);
 		kabak.eyeClosed = new Texture2D(1, 1);
-		Child("eye", coins.kabak, -0.3f, 0.3f).AddComponent<D3TripEye>();
-		Child("eye", coins.kabak, 0.3f, 0.3f).AddComponent<D3TripEye>();
+		Make.Obj("eye", coins.kabak, -0.3f, 0.3f).AddComponent<D3TripEye>();
+		Make.Obj("eye", coins.kabak, 0.3f, 0.3f).AddComponent<D3TripEye>();
 
 		GameObject boss = Make.Obj("tripBoss", null, 400f, -1.5f);
 		boss.tag = "tripBoss";
@@ -146,15 +146,6 @@ public static class Scene3
 		}
 	}
 
-	/// <summary>
-	/// A child of a prefab or of a scene object, placed at (x, y) from it.
-	/// </summary>
-	static GameObject Child(string name, GameObject parent, float x, float y)
-	{
-		GameObject go = Make.Obj(name, parent, x, y);
-		return go;
-	}
-
 	static void Trigger(GameObject go, float radius)
 	{
 		SphereCollider s = go.AddComponent<SphereCollider>();
@@ -164,7 +155,7 @@ public static class Scene3
 
 	static GameObject Mushroom(string name, GameObject group, float x, float y)
 	{
-		GameObject m = group == null ? Engine.Prefab(name) : Child(name, group, x, y);
+		GameObject m = group == null ? Engine.Prefab(name) : Make.Obj(name, group, x, y);
 		m.tag = "coin";
 		m.layer = 8;
 		m.AddComponent<MeshRenderer>();
