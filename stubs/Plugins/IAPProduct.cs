@@ -2,5 +2,5 @@
 /// Stand-in for the billing plug-in's product: one product the store knows, by id.
 /// </summary>
 public class IAPProduct {
-	public string productId;
+	internal string productId;
 }

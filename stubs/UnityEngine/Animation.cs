@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's Animation, AnimationState and AnimationClip, and ParticleSystem:
-// nothing moves, they keep which clip plays, what is queued and each state's settings. There are no
+// nothing moves, they keep which clip plays and each state's settings. There are no
 // clip files here: a state is made the first time a clip is named.
 using System.Collections.Generic;
 
@@ -22,7 +22,6 @@ namespace UnityEngine {
 
 	public sealed class Animation : Behaviour {
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		readonly List<string> queue = new List<string>();
 		string first, playing;
 
 		public void AddClip (AnimationClip clip, string newName) {
@@ -44,14 +43,10 @@ namespace UnityEngine {
 
 		public bool Play (string clip) {
 			playing = clip;
-			queue.Clear();
 			return true;
 		}
 
-		public void Stop () {
-			playing = null;
-			queue.Clear();
-		}
+		public void Stop () { playing = null; }
 
 		public bool IsPlaying (string clip) { return playing == clip; }
 
@@ -59,11 +54,10 @@ namespace UnityEngine {
 		public void CrossFade (string clip, float fadeLength) { Play(clip); }
 
 		public void PlayQueued (string clip, QueueMode mode) {
-			// clips have no length here, so one waiting for the others starts only when none plays
+			// clips have no length here and never end, so one waiting for the others starts only
+			// when none plays
 			if (mode == QueueMode.PlayNow || playing == null)
 				playing = clip;
-			else
-				queue.Add(clip);
 		}
 
 		public void CrossFadeQueued (string clip, float fadeLength) { PlayQueued(clip, QueueMode.CompleteOthers); }

@@ -4,7 +4,7 @@ namespace UnityEngine {
 	public struct Ray {
 		internal Vector3 origin, direction;
 
-		public Ray (Vector3 origin, Vector3 direction) {
+		internal Ray (Vector3 origin, Vector3 direction) {
 			this.origin = origin;
 			this.direction = direction.normalized;
 		}

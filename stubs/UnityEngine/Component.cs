@@ -7,7 +7,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return gameObjectValue; } internal set { gameObjectValue = value; } }
 		public Transform transform { get { return gameObjectValue.transform; } }
 		public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
-		public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
 
 		public T GetComponent<T> () where T : Component { return gameObjectValue.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return gameObjectValue.GetComponentsInChildren<T>(); }

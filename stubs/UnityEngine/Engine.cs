@@ -112,16 +112,11 @@ namespace UnityEngine {
 			StartAll();
 			SendAll("Update");
 			ResumeAll(Ready);
-			foreach (Invocation inv in invokes.ToArray()) {
+			foreach (Invocation inv in invokes.ToArray())
 				while (!inv.owner.destroyed && Time.now + 1e-6 >= inv.next) {
 					Call(inv.owner, inv.method);
-					if (inv.rate <= 0f)
-						break;
 					inv.next += inv.rate;
 				}
-				if (inv.owner.destroyed || inv.rate <= 0f && Time.now + 1e-6 >= inv.next)
-					invokes.Remove(inv);
-			}
 			SendAll("LateUpdate");
 			ResumeAll(co => co.wait is WaitForEndOfFrame);
 			DestroyQueued();

@@ -78,9 +78,9 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find (string name) {
-			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+			string[] parts = name.Split(new[] { '/' }, 2);
 			foreach (GameObject go in Engine.objects) {
-				if (go.name != parts[0] || !go.inScene || !go.activeInHierarchy || (name.StartsWith("/") && go.tr.parent != null))
+				if (go.name != parts[0] || !go.inScene || !go.activeInHierarchy)
 					continue;
 				if (parts.Length == 1)
 					return go;

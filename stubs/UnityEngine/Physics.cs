@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8 }
@@ -17,12 +17,12 @@ namespace UnityEngine {
 	public struct Bounds {
 		public Vector3 center, extents;
 
-		public Bounds (Vector3 center, Vector3 size) {
+		internal Bounds (Vector3 center, Vector3 size) {
 			this.center = center;
 			extents = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) / 2f;
 		}
 
-		public Vector3 size { get { return extents * 2f; } }
+		internal Vector3 size { get { return extents * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
@@ -33,9 +33,7 @@ namespace UnityEngine {
 	}
 
 	public struct RaycastHit {
-		public Vector3 point;
-		public float distance;
-		public Collider collider;
+		internal Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -87,7 +85,6 @@ namespace UnityEngine {
 	public sealed class Rigidbody : Component {
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public float mass = 1f;
 		public RigidbodyConstraints constraints;
 
@@ -96,7 +93,7 @@ namespace UnityEngine {
 		public void AddForce (Vector3 force, ForceMode mode) {
 			if (mode == ForceMode.Force || mode == ForceMode.Impulse)
 				force = force / mass;
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
+			if (mode == ForceMode.Force)
 				force = force * Time.fixedStep;
 			velocity = velocity + force;
 		}
@@ -157,7 +154,7 @@ namespace UnityEngine {
 				float t;
 				if (Enter(origin, d, c.bounds, out t) && t <= best) {
 					best = t;
-					hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;
@@ -209,8 +206,7 @@ namespace UnityEngine {
 
 		static void Move (Rigidbody b, List<KeyValuePair<Collider, Bounds>> solid) {
 			Vector3 v = b.velocity;
-			if (b.useGravity)
-				v.y += gravity * Time.fixedStep;
+			v.y += gravity * Time.fixedStep;
 			if ((b.constraints & RigidbodyConstraints.FreezePositionZ) != 0)
 				v.z = 0f;
 			Vector3 step = v * Time.fixedStep;
