@@ -223,14 +223,12 @@ public static class Scene2
 
 		Hazard("Snowman", null, 36f, "snowman");
 		// The yeti and the gnomes are the roots of their colliders; the roller is two levels up.
-		GameObject yeti = Make.Obj("Yeti", null, 40f, 1f);
-		yeti.AddComponent<PlatformYeti>().attacking = true;
-		Hazard("body", yeti, 0f, "platformYeti");
-		GameObject gnome = Make.Obj("Gnome", null, 44f, 1f);
-		gnome.AddComponent<PlatformGnomeMelee>().attacking = true;
-		Hazard("body", gnome, 0f, "platformGnome");
-		Hazard("Axe", null, 48f, "platformGnomeAxe");
-		Hazard("body", Make.Obj("FlyingGnome", null, 52f, 1f), 0f, "platformGnomeFlying");
+		Enemy<PlatformYeti>("Yeti", 40f, "platformYeti").attacking = true;
+		Enemy<PlatformGnomeMelee>("Gnome", 44f, "platformGnome").attacking = true;
+		Hazard("Axe", Enemy<PlatformGnomeRanged>("AxeGnome", 49f, "Untagged").gameObject, -1f, "platformGnomeAxe");
+		Enemy<PlatformGnomeFlying>("FlyingGnome", 52f, "platformGnomeFlying");
+		// At the pit's edge, to be knocked down it.
+		Enemy<PlatformGnomeMelee>("EdgeGnome", 77f, "platformGnome").attacking = true;
 		GameObject roller = Make.Obj("Roller", null, 56f, 1f);
 		roller.AddComponent<PlatformRoller>().direction = -Vector3.right;
 		Hazard("hit", Make.Obj("wheel", roller), 0f, "platformRoller");
@@ -238,6 +236,19 @@ public static class Scene2
 		Hazard("Missile", null, 64f, "missile");
 		Hazard("DesertSpike", null, 68f, "desertSpike");
 		Hazard("Cactus", null, 72f, "cactus");
+	}
+
+	/// <summary>
+	/// An enemy at x on a kinematic body: a body with the tag that the character's handlers go by
+	/// and a trigger on its head, the two under the object that holds T.
+	/// </summary>
+	public static T Enemy<T>(string name, float x, string tag) where T : PlatformEnemy
+	{
+		GameObject go = Make.Obj(name, null, x, 1f);
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		Hazard("body", go, 0f, tag);
+		Box("head", go, 0f, 0.75f, 1f, 0.5f, 0).collider.isTrigger = true;
+		return go.AddComponent<T>();
 	}
 
 	/// <summary>

@@ -33,8 +33,9 @@ public static class Scene5
 				((GameObject)Object.Instantiate(mushroom)).transform.position = new Vector3(x, 1f, 0f);
 
 		// Arrows where it starts, the jump before the wall, the rest after the wall and the
-		// obstacle.
-		float[] at = { -13f, -11.5f, -7.5f, -6f, -2.5f, -1f, 0.5f };
+		// obstacle, with the gnome to jump on between the last two.
+		float[] at = { -13f, -11.5f, -7.5f, -6f, -2.5f, -1f, 5f };
+		Scene2.Enemy<PlatformGnomeMelee>("TutGnome", 3f, "platformGnome").attacking = true;
 		for (int i = 0; i < at.Length; i++) {
 			GameObject trigger = Make.Obj("tut_" + i, null, at[i], 4f);
 			BoxCollider box = trigger.AddComponent<BoxCollider>();

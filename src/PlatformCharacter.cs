@@ -118,6 +118,14 @@ public class PlatformCharacter : MonoBehaviour {
 				gm.CompleteMission (3);
 			}
 		}
+		// Mission 9 holds an hour of the day: a day started within that hour completes it.
+		k = gm.FindMissionIndex (9);
+		if (k!=-1){
+			ActiveMission am = gm.GetActiveMission (k);
+			if (System.DateTime.Now.Hour == am.number){
+				gm.CompleteMission (9);
+			}
+		}
 
 		if (PlayGameServices.isSignedIn ()) {
 			if (gm.GameDay == 5) {

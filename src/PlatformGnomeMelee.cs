@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// A melee gnome, the root of its collider. Touching it hurts only while it is attacking.
 /// </summary>
-public class PlatformGnomeMelee : MonoBehaviour {
+public class PlatformGnomeMelee : PlatformEnemy {
 
 	public bool attacking;
+
+	protected override int killMission { get { return 4; } }
 }

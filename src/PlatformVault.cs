@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A hidden chest. The character in its trigger has it in reach, and a key opens it once: it
-/// plays its animation, scatters its mushrooms as a vase does and completes mission 11.
+/// A hidden chest. The character in its trigger has it in reach, until it leaves, and a key opens
+/// it once: it plays its animation, scatters its mushrooms as a vase does, completes mission 11
+/// and counts for mission 12.
 /// </summary>
 public class PlatformVault : MonoBehaviour {
 
@@ -16,6 +17,12 @@ public class PlatformVault : MonoBehaviour {
 		if (col.gameObject.tag == "char" && !isOpen){
 			character = col.transform.root.GetComponent<PlatformCharacter>();
 			character.activeVault = gameObject;
+		}
+	}
+
+	void OnTriggerExit (Collider col) {
+		if (col.gameObject.tag == "char" && character.activeVault == gameObject){
+			character.activeVault = null;
 		}
 	}
 
@@ -33,6 +40,14 @@ public class PlatformVault : MonoBehaviour {
 			GameManager gm = GameObject.Find ("GameManager").GetComponent<GameManager>();
 			if (gm.FindMissionIndex(11) != -1){
 				gm.CompleteMission(11);
+			}
+			int ind = gm.FindMissionIndex(12);
+			if (ind != -1){
+				ActiveMission am = gm.GetActiveMission(ind);
+				int temp = gm.ChangeTemp(ind, 1);
+				if (temp >= am.number){
+					gm.CompleteMission(12);
+				}
 			}
 		}
 		yield return new WaitForSeconds(0f);

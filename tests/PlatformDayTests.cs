@@ -6,8 +6,9 @@ using Xunit;
 /// <summary>
 /// The platform day, scene 2, played from the menu on a saved game past the platform tutorial.
 /// The level: mushrooms at x 2 to 16, a vase at 20, the key at 24, the vault at 28, ice at 32,
-/// then the hazards every 4 up to the cactus at 72 and the gap over hell from 78; to the left a
-/// low obstacle at -4 and a wall at -9.
+/// then the hazards every 4 up to the cactus at 72, among them the yeti at 40 and the gnome at
+/// 44, a gnome at 77 and the gap over hell from 78; to the left a low obstacle at -4 and a wall
+/// at -9.
 /// </summary>
 public class PlatformDayTests
 {
@@ -137,22 +138,71 @@ public class PlatformDayTests
 	[Fact]
 	public void TheKeyOpensTheVaultInReachOnlyAndIsUsedUp()
 	{
-		Day(Missions(11, 1, 2, 75, 4, 1));
+		Day(Missions(11, 1, 12, 1, 4, 1));
 		Play.Type("press right-arrow", "wait 3.65", "release right-arrow");
 		Assert.True(Shown("Main Camera/Key"));
 		Assert.True(Shown("key-button"));
 		Assert.Equal(1, PlayerPrefs.GetInt("key-owned"));
-		Play.Type("tap key-button", "wait 0.5");
+		// Through the vault at 28 and out of its reach.
+		Play.Type("press right-arrow", "wait 0.9", "release right-arrow", "tap key-button", "wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("key-owned"));
 		Assert.Equal(0, PlayerPrefs.GetInt("mission_0_hasDone"));
-		Play.Type("press right-arrow", "wait 0.3", "release right-arrow", "tap key-button", "wait 0.5");
+		Assert.False(GameObject.Find("Vault").animation.IsPlaying("vault_open"));
+		Play.Type("press left-arrow", "wait 0.3", "release left-arrow", "tap key-button", "wait 0.5");
 		Assert.Equal(0, PlayerPrefs.GetInt("key-owned"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_0_hasDone"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_1_hasDone"));
 		Assert.True(GameObject.Find("Vault").animation.IsPlaying("vault_open"));
 		// Its mushrooms scatter around it, to be eaten.
 		Assert.True(Engine.Objects.Count(g => g.name == "mushroom(Clone)" && g.activeInHierarchy && g.collider.enabled
 			&& System.Math.Abs(g.transform.position.x - 28f) < 3f) >= 4);
 		Assert.False(Shown("key-button"));
+	}
+
+	[Fact]
+	public void LandingOnAGnomeKillsItUnhurtAndItsBodyLiesHarmlessWhereItFalls()
+	{
+		Day(Missions(4, 1, 21, 1, 2, 75));
+		// Over the yeti at 40, onto the gnome at 44.
+		Play.Type("press right-arrow", "wait 5.35", "tap jump-button", "wait 1.4");
+		float z = Char.z;
+		Play.Type("release right-arrow", "wait 0.2");
+		Assert.True(Char.rigidbody.velocity.y > 8f);
+		Assert.True(Char.z > z - 0.5f);
+		Assert.Equal(0, Spilled());
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_0_hasDone"));
+		Assert.Equal("KILL 1 GNOMES", Text("temp-mission-text"));
+		// Knocked on ahead, it lies on the ground, not in the pit, and a walk into it costs nothing.
+		Play.Type("wait 3");
+		Transform gnome = GameObject.Find("Gnome").transform;
+		Assert.InRange(gnome.position.x, 45.5f, 47f);
+		Assert.Equal(0.5f, gnome.position.y, 2);
+		z = Char.z;
+		Play.Type("press right-arrow", "wait 0.4", "release right-arrow");
+		Assert.True(Char.transform.position.x > gnome.position.x - 1f);
+		Assert.True(Char.z > z - 0.5f);
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_1_hasDone"));
+	}
+
+	[Fact]
+	public void AGnomeKnockedDownThePitCountsItsCorpse()
+	{
+		Day(Missions(21, 1, 4, 2, 2, 75));
+		Play.Type("press right-arrow", "wait 10.05", "tap jump-button", "wait 1.6", "release right-arrow");
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_1_temp"));
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_0_hasDone"));
+		Play.Type("wait 1.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_0_hasDone"));
+	}
+
+	[Fact]
+	public void ADayStartedWithinTheMissionsHourCompletesIt()
+	{
+		int hour = System.DateTime.Now.Hour;
+		Day(Missions(9, (hour + 1) % 24, 2, 75, 1, 15));
+		Assert.Equal(0, PlayerPrefs.GetInt("mission_0_hasDone"));
+		Day(Missions(9, hour, 2, 75, 1, 15));
+		Assert.Equal(1, PlayerPrefs.GetInt("mission_0_hasDone"));
 	}
 
 	[Fact]

@@ -32,7 +32,7 @@ public class PlatformTutorialTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Same(c.walkGrass, c.transform.Find("walkSound").audio.clip);
 		Play.Type("show");
-		WalkRight(2f);
+		WalkRight(2.5f);
 		string shown = Play.Printed.ToString();
 		int at = 0;
 		foreach (string hint in new string[] { "TAP ARROWS TO MOVE", "TAP BUTTON TO JUMP", "EAT MUSHROOMS", "DRINK COFFEE", "DOUBLE JUMP", "JUMP ON HIS HEAD", "USE KEY TO OPEN VAULTS" }) {

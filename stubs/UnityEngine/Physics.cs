@@ -1,7 +1,8 @@
 // Stands in for the Unity engine's physics (Physics, Collider, BoxCollider, SphereCollider,
 // Rigidbody, RaycastHit, Bounds, PhysicMaterial): colliders are axis-aligned boxes; rays, lines and
 // capsules find the nearest; bodies move by their velocity, rest on top of what they would sink
-// into, and a trigger starting to overlap a collider sends OnTriggerEnter.
+// into, and a trigger starting to overlap a collider sends OnTriggerEnter, and ending it
+// OnTriggerExit.
 using System;
 using System.Collections.Generic;
 
@@ -192,7 +193,8 @@ namespace UnityEngine {
 			return false;
 		}
 
-		// one fixed step: bodies move, then triggers that started to overlap send OnTriggerEnter
+		// one fixed step: bodies move, then triggers that started or ended an overlap send their
+		// messages
 		internal static void Step () {
 			List<KeyValuePair<Collider, Bounds>> solid = new List<KeyValuePair<Collider, Bounds>>();
 			foreach (Collider c in colliders)
@@ -245,18 +247,27 @@ namespace UnityEngine {
 						entered.Add(pair);
 				}
 			}
+			// as in the engine, a collider switched off or gone leaves without a message
+			List<Tuple<Collider, Collider>> exited = new List<Tuple<Collider, Collider>>();
+			foreach (Tuple<Collider, Collider> pair in touching)
+				if (!now.Contains(pair) && pair.Item1.usable && pair.Item2.usable)
+					exited.Add(pair);
 			touching = now;
 			foreach (Tuple<Collider, Collider> pair in entered) {
-				Enter(pair.Item1, pair.Item2);
-				Enter(pair.Item2, pair.Item1);
+				Send(pair.Item1, pair.Item2, "OnTriggerEnter");
+				Send(pair.Item2, pair.Item1, "OnTriggerEnter");
+			}
+			foreach (Tuple<Collider, Collider> pair in exited) {
+				Send(pair.Item1, pair.Item2, "OnTriggerExit");
+				Send(pair.Item2, pair.Item1, "OnTriggerExit");
 			}
 		}
 
-		static void Enter (Collider self, Collider other) {
-			Engine.Send(self.gameObject, "OnTriggerEnter", other);
+		static void Send (Collider self, Collider other, string message) {
+			Engine.Send(self.gameObject, message, other);
 			Rigidbody r = self.body;
 			if (r != null && r.gameObject != self.gameObject)
-				Engine.Send(r.gameObject, "OnTriggerEnter", other);
+				Engine.Send(r.gameObject, message, other);
 		}
 
 		internal static void Reset () {

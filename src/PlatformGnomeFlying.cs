@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A flying gnome, the root of its collider. Touching it hurts.
+/// </summary>
+public class PlatformGnomeFlying : PlatformEnemy {
+
+	protected override int killMission { get { return 6; } }
+}
