@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public abstract class PlatformEnemy : MonoBehaviour {
 
-	public bool isDead;
+	private bool isDead;
 
 	private bool thrownDown;
 	private float distToGround;

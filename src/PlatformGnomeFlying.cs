@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A flying gnome, the root of its collider. Touching it hurts.
+/// A flying gnome, the root of its colliders. Touching it hurts.
 /// </summary>
 public class PlatformGnomeFlying : PlatformEnemy {
 

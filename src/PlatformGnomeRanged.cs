@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An axe-throwing gnome, the root of its collider; its thrown axe is what hurts.
+/// An axe-throwing gnome, the root of its colliders; its thrown axe is what hurts.
 /// </summary>
 public class PlatformGnomeRanged : PlatformEnemy {
 

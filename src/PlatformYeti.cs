@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A yeti, the root of its collider. Touching it hurts only while it is attacking.
+/// A yeti, the root of its colliders. Touching it hurts only while it is attacking.
 /// </summary>
 public class PlatformYeti : PlatformEnemy {
 
