@@ -93,7 +93,7 @@ public class D3TripCharacter : MonoBehaviour
         }
         else
         {
-            gm.googleAnalytics.LogScreen("Trip Tutorial " + gm.GameDay);   
+            gm.googleAnalytics.LogScreen("Trip Day " + gm.GameDay);   
         }
     }
 

@@ -115,9 +115,8 @@ public class D3TripPool : MonoBehaviour
         int i = 0;
         
         i = UnityEngine.Random.Range(0, prefabsList[difficulty].Count);
-        // Never picks either of the last two indexes; a list of two or fewer entries never leaves
-        // this loop.
-        while (CheckIndex(i))
+        // Never picks either of the last two indexes, unless the list has only one or two.
+        while (CheckIndex(i) && prefabsList[difficulty].Count > 2)
             i = UnityEngine.Random.Range(0, prefabsList[difficulty].Count);
         
         InsertIndex(i);

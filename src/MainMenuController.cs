@@ -114,8 +114,7 @@ public class MainMenuController : MonoBehaviour {
 		// Check if rated
 		StartCoroutine(CheckForRated());
 
-		// Music may not be present in this scene, so music stays null then; ToggleSound calls it
-		// without a check.
+		// Music may not be present in this scene, so music stays null then; ToggleSound checks it.
 		if(GameObject.Find("Music") != null){
 			music = GameObject.Find("Music").GetComponent<Music>();	
 			music.PlayForMenu();
@@ -151,8 +150,8 @@ public class MainMenuController : MonoBehaviour {
 		}
 
 		// Taps are resolved with a physics raycast, so each button needs a collider whose object
-		// name matches a case below.
-		if(Input.GetMouseButtonUp(0)){
+		// name matches a case below; with the camera turned off, taps are not resolved.
+		if(Input.GetMouseButtonUp(0) && cam.enabled){
 
 			Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
@@ -305,8 +304,8 @@ public class MainMenuController : MonoBehaviour {
 			onAction = false;
 
 			// Staying away more than 7 seconds, for example opening at 100.0 and resuming at
-			// 108.5, counts as rating and grants 1000 mushrooms.
-			if(actionTime > 7){
+			// 108.5, counts as rating and grants 1000 mushrooms, once.
+			if(actionTime > 7 && !gm.IsRated()){
 				// Increase user mushroom 
 				gm.TotalMushrooms += 1000;
 				PlayerPrefs.SetInt("rate-owned", 1);
@@ -407,7 +406,8 @@ public class MainMenuController : MonoBehaviour {
 		if(gm.GetSound()){
 			GameObject.Find("sound-button").GetComponent<UISprite>().spriteName = "sound-off";
 			gm.SetSound(false);
-			music.Mute();
+			if(music != null)
+				music.Mute();
 
 			// Pausing the listener and zeroing its volume silences every sound, not only the
 			// music.
@@ -420,7 +420,8 @@ public class MainMenuController : MonoBehaviour {
 			AudioListener.volume = 1.0f;
 
 			gm.SetSound(true);
-			music.Play();
+			if(music != null)
+				music.Play();
 		}
 	}
 

@@ -87,7 +87,7 @@ public class Music : MonoBehaviour {
 		float add = 1/time;
 		float vol = 0;
 
-		while(vol < 0.75f){
+		while(vol < 0.75f && audio.clip == tripMusic){
 			vol += add;
 			audio.volume = vol;
 			yield return new WaitForSeconds(0.01f);

@@ -186,8 +186,7 @@ public class PlatformCharacter : MonoBehaviour {
 		bool isDesert = isTut?false:pool.desert;
 		bool isGreen  = isTut?true:pool.green;
 
-		// The city and snow checks below overwrite this clip, so desert only keeps it if it is
-		// still set when the else branch runs.
+		// Desert keeps this clip: the grass branch below is for the other biomes.
 		if (isDesert) {
 			walkSound.audio.clip = walkCity;
 		}
@@ -196,7 +195,7 @@ public class PlatformCharacter : MonoBehaviour {
 			walkSound.audio.clip = walkCity;
 		} else if (isSnow) {
 			walkSound.audio.clip = walkSnow;
-		} else {
+		} else if (!isDesert) {
 			walkSound.audio.clip = walkGrass;
 		}
 		walkSound.SetActive(false);
@@ -772,9 +771,9 @@ public class PlatformCharacter : MonoBehaviour {
 	
 	private IEnumerator coin(GameObject coin) {		
 
-		// Only one mushroom is counted per physics step. A second one touched in the same step is
-		// ignored while its collider stays on.
-		if (!eatingMushroom) {
+		// A mushroom is counted once: a second touch in the same physics step, by another of the
+		// character's colliders, finds its collider already off.
+		if (!eatingMushroom || coin.GetComponent<Collider> ().enabled) {
 
 			eatingMushroom = true;
 

@@ -9,7 +9,7 @@ public class PlatformClothManager : MonoBehaviour {
     public GameObject[] goblins;
 	
 	void Awake () {
-        string costume = PlayerPrefs.GetString("active-costume");
+        string costume = PlayerPrefs.GetString("active-costume", "original");
 
         foreach (GameObject go in goblins)
         {

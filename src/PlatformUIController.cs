@@ -89,7 +89,7 @@ public class PlatformUIController : UIController {
 			
 			// Shrinks the camera viewport by the banner height so the banner does not cover the
 			// game. The flag limits this to the first ad received.
-			GameObject.Find("Camera").camera.rect = new Rect(0f, 0f, 1f, (Screen.height - AdMobAndroid.getAdViewHeight()) / Screen.height);
+			GameObject.Find("Camera").camera.rect = new Rect(0f, 0f, 1f, (Screen.height - AdMobAndroid.getAdViewHeight()) / (float)Screen.height);
 			
 		} //adRecieved
 		
@@ -461,8 +461,10 @@ public class PlatformUIController : UIController {
 	void PillButton()
 	{
 		// Stops every coroutine on this controller, including pending day animation, mission
-		// banners or time-scale ramps, before the pill effect starts.
+		// banners or time-scale ramps, before the pill effect starts; a stopped banner frees the
+		// banner slot for the next one.
 		StopAllCoroutines();
+		tempPlaying = false;
 		DisablePillButton();
 		StartCoroutine(character.Pill());
 	}

@@ -96,6 +96,15 @@ public class MenuTests
 		ToMenu(true);
 		Assert.Equal("sound-off", GameObject.Find("sound-button").GetComponent<UISprite>().spriteName);
 		Assert.False(GameObject.Find("Music").audio.isPlaying);
+
+		// The menu opened on its own, with no splash and so no music, still switches the sound.
+		Engine.Reset();
+		Scenes.Register();
+		Application.LoadLevel(1);
+		Play.Type("wait 0.5", "tap sound-button");
+		Assert.Equal("sound-on", GameObject.Find("sound-button").GetComponent<UISprite>().spriteName);
+		Assert.False(AudioListener.pause);
+		Assert.DoesNotContain("Exception", Play.Printed.ToString());
 	}
 
 	[Fact]
@@ -168,7 +177,9 @@ public class MenuTests
 	public void PlayIntroThenTutorialOrDayShopAndExit()
 	{
 		ToMenu();
-		Play.Type("tap play-button", "wait 1.5");
+		// Taps on other buttons while the intro plays go unheard.
+		Play.Type("tap play-button", "wait 1", "tap shop-button", "tap sound-button", "wait 0.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 		Assert.True(GameObject.Find("char_sitting").animation.IsPlaying("office_jump"));
 		Assert.NotNull(GameObject.Find("window"));
 		Play.Type("wait 0.5");
@@ -179,6 +190,7 @@ public class MenuTests
 		Assert.True(GameObject.Find("WhiteScreen").renderer.enabled);
 		Play.Type("wait 0.6");
 		Assert.Matches("scene 5 is not built here|loaded scene 5", Play.Printed.ToString());
+		Assert.DoesNotContain("loaded scene 4", Play.Printed.ToString());
 
 		ToMenu();
 		PlayerPrefs.SetInt("platformTutorial", 1);

@@ -118,9 +118,9 @@ public class PlatformDayTests
 	{
 		Day(Missions(16, 1, 17, 1, 19, 1));
 		Play.Type("press right-arrow", "wait 9.6", "release right-arrow");
-		// The vase broke once and one of its mushrooms was eaten.
+		// The vase broke once and its five mushrooms, thrown out within reach, were eaten.
 		Assert.False(Shown("Vase"));
-		Assert.Equal(16, Gm.TotalMushrooms);
+		Assert.Equal(20, Gm.TotalMushrooms);
 		for (int i = 0; i < 3; i++)
 			Assert.Equal(1, PlayerPrefs.GetInt("mission_" + i + "_hasDone"));
 		// The spills of the last hazards went back; into the missile: 3 off the bar, 3 spilled.
@@ -148,14 +148,14 @@ public class PlatformDayTests
 		Assert.Equal(1, PlayerPrefs.GetInt("key-owned"));
 		Assert.Equal(0, PlayerPrefs.GetInt("mission_0_hasDone"));
 		Assert.False(GameObject.Find("Vault").animation.IsPlaying("vault_open"));
+		int total = Gm.TotalMushrooms;
 		Play.Type("press left-arrow", "wait 0.3", "release left-arrow", "tap key-button", "wait 0.5");
 		Assert.Equal(0, PlayerPrefs.GetInt("key-owned"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_0_hasDone"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_1_hasDone"));
 		Assert.True(GameObject.Find("Vault").animation.IsPlaying("vault_open"));
-		// Its mushrooms scatter around it, to be eaten.
-		Assert.True(Engine.Objects.Count(g => g.name == "mushroom(Clone)" && g.activeInHierarchy && g.collider.enabled
-			&& System.Math.Abs(g.transform.position.x - 28f) < 3f) >= 4);
+		// Its mushrooms, thrown out within reach, are eaten.
+		Assert.Equal(total + 5, Gm.TotalMushrooms);
 		Assert.False(Shown("key-button"));
 	}
 
@@ -224,6 +224,14 @@ public class PlatformDayTests
 		Assert.Equal(0, PlayerPrefs.GetInt("pill-owned"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission_1_hasDone"));
 		Assert.Contains("loaded scene 3", Play.Printed.ToString());
+
+		// The pill during a banner that waited for another still leaves room for its own.
+		Day(Missions(10, 1, 0, 1, 13, 1).Concat(new[] { "int coffee-owned 1", "int pill-owned 1" }).ToArray());
+		UILabel banner = GameObject.Find("temp-mission-text").GetComponent<UILabel>();
+		Play.Type("tap coffee-button", "press right-arrow", "wait 0.3", "release right-arrow", "wait 4");
+		Assert.Equal("EAT 1 MUSHROOMS ON REAL WORLD", banner.text);
+		Play.Type("tap pill-button", "wait 0.1");
+		Assert.Equal("USE 1 VITAMIN", banner.text);
 	}
 
 	[Fact]
@@ -304,8 +312,8 @@ public class PlatformDayTests
 	{
 		Day("int magnet-owned 1", "int holyPlatform-owned 1");
 		Play.Type("wait 0.5");
-		// From x 0 the mushroom at 2 is in reach without a step.
-		Assert.Equal(2, Gm.TotalMushrooms);
-		Assert.InRange(Char.z, 26f, 27f);
+		// From x 0 the mushrooms at 2, 3 and 4 are in reach without a step, each counted.
+		Assert.Equal(6, Gm.TotalMushrooms);
+		Assert.InRange(Char.z, 30f, 31f);
 	}
 }
