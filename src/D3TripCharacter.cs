@@ -312,7 +312,7 @@ public class D3TripCharacter : MonoBehaviour
             dieSound.audio.Play();
 
             //kink out the pumpkin so it looks ugly.
-            NTweener firstAction = o.GetComponent<NTweener>();
+            UITweener firstAction = o.GetComponent<UITweener>();
             // Switches off the hazard's own tween so the rotation tween below can turn it to face
             // the character.
             firstAction.enabled = false;

@@ -20,8 +20,8 @@ public class D3TripKabak : MonoBehaviour
             TweenPosition tp;
             tp = TweenPosition.Begin(gameObject, speed,
                       transform.localPosition + Vector3.up * distance);
-            tp.method = NTweener.Method.EaseInOut;
-            tp.style = NTweener.Style.PingPong;
+            tp.method = UITweener.Method.EaseInOut;
+            tp.style = UITweener.Style.PingPong;
 		}
          
         //start
@@ -38,8 +38,8 @@ public class D3TripKabak : MonoBehaviour
         transform.rotation = Quaternion.Euler(start);
         TweenRotation tr;
         tr = TweenRotation.Begin(gameObject, speed / 3f, Quaternion.Euler(end));
-        tr.method = NTweener.Method.EaseInOut;
-        tr.style = NTweener.Style.PingPong;
+        tr.method = UITweener.Method.EaseInOut;
+        tr.style = UITweener.Style.PingPong;
 
         StartCoroutine(Blink());
 	}

@@ -334,12 +334,12 @@ public class MainMenuController : MonoBehaviour {
 		if(show){
 			black.SetActive(true);
 			TweenScale t = TweenScale.Begin(panelLang, 0.3f, Vector3.one);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			// The wait lets the 0.3 second tween finish before the coroutine ends.
 			yield return new WaitForSeconds(0.3f);
 		}else{
 			TweenScale t = TweenScale.Begin(panelLang, 0.3f, Vector3.zero);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			yield return new WaitForSeconds(0.3f);
 			// The dim overlay is turned off only after the panel has shrunk, so it stays behind
 			// the closing animation.
@@ -351,11 +351,11 @@ public class MainMenuController : MonoBehaviour {
 		if(show){
 			black.SetActive(true);
 			TweenScale t = TweenScale.Begin(panelExit, 0.3f, Vector3.one);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			yield return new WaitForSeconds(0.3f);
 		}else{
 			TweenScale t = TweenScale.Begin(panelExit, 0.3f, Vector3.zero);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			yield return new WaitForSeconds(0.3f);
 			black.SetActive(false);
 		}
@@ -379,13 +379,13 @@ public class MainMenuController : MonoBehaviour {
 	IEnumerator ShowStatistics(){
 		black.SetActive(true);
 		TweenScale t = TweenScale.Begin(panelStats, 0.3f, Vector3.one);
-		t.method = NTweener.Method.EaseInOut;
+		t.method = UITweener.Method.EaseInOut;
 		yield return new WaitForSeconds(0.3f);
 	}
 
 	IEnumerator HideStatistics(){
 		TweenScale t = TweenScale.Begin(panelStats, 0.3f, Vector3.zero);
-		t.method = NTweener.Method.EaseInOut;
+		t.method = UITweener.Method.EaseInOut;
 		yield return new WaitForSeconds(0.3f);
 		black.SetActive(false);
 	}
@@ -394,12 +394,12 @@ public class MainMenuController : MonoBehaviour {
 		// Slides the credits image to the centre; HideCredits moves it 1500 units up and off
 		// screen.
 		TweenPosition t = TweenPosition.Begin(GameObject.Find("credits-image"),0.5f, new Vector3(0.0f,0.0f,-5.0f));
-		t.method = NTweener.Method.EaseInOut;			
+		t.method = UITweener.Method.EaseInOut;			
 	}
 
 	void HideCredits(){
 		TweenPosition t = TweenPosition.Begin(GameObject.Find("credits-image"),0.5f, new Vector3(0.0f,1500.0f,-5.0f));
-		t.method = NTweener.Method.EaseInOut;			
+		t.method = UITweener.Method.EaseInOut;			
 	}
 
 	void ToggleSound(){
@@ -428,11 +428,11 @@ public class MainMenuController : MonoBehaviour {
 	void TogglePanel(){
 		if(isPanelVisible){
 			TweenPosition t = TweenPosition.Begin(missions, 0.3f, missionHidden);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			isPanelVisible = false;	
 		}else{
 			TweenPosition t = TweenPosition.Begin(missions, 0.3f, missionVisible);
-			t.method = NTweener.Method.EaseInOut;			
+			t.method = UITweener.Method.EaseInOut;			
 			isPanelVisible = true;					
 		}
 	}

@@ -13,8 +13,8 @@ public class MainMenuTextAnimation : MonoBehaviour {
 		Vector3 targetScale = normalScale * factor;
 
 		TweenScale ts = TweenScale.Begin(gameObject, 1f, targetScale);
-		ts.method = NTweener.Method.EaseIn;
-		ts.style = NTweener.Style.PingPong;
+		ts.method = UITweener.Method.EaseIn;
+		ts.style = UITweener.Style.PingPong;
 	}
 	
 	// Update is called once per frame

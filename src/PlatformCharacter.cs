@@ -515,7 +515,7 @@ public class PlatformCharacter : MonoBehaviour {
 	private IEnumerator keyGained (GameObject gift) {
 
 		gift.transform.parent = GameObject.Find ("Main Camera").transform;
-		TweenPosition.Begin(gift, 1.5f, new Vector3(0,0,2)).method = NTweener.Method.EaseInOut;
+		TweenPosition.Begin(gift, 1.5f, new Vector3(0,0,2)).method = UITweener.Method.EaseInOut;
 
 		gm.KeyGained();
 		uiController.EnableKeyButton ();
@@ -788,7 +788,7 @@ public class PlatformCharacter : MonoBehaviour {
 			yield return new WaitForFixedUpdate();
 			eatingMushroom = false;
 
-			TweenPosition.Begin (coin.gameObject, 0.5f, new Vector3 (-7.5f, 4f, coin.transform.localPosition.z)).method = NTweener.Method.EaseOut;
+			TweenPosition.Begin (coin.gameObject, 0.5f, new Vector3 (-7.5f, 4f, coin.transform.localPosition.z)).method = UITweener.Method.EaseOut;
 			coin.audio.Play ();
 			yield return new WaitForSeconds (0.5f);
 

@@ -37,7 +37,7 @@ public class PlatformTutorial : MonoBehaviour {
 		lastPlace = character.transform.position;
 		hint.SetLocalText ((int)GameManager.Labels.tutArrow + id);
 		hint.transform.localScale = Vector3.zero;
-		TweenScale.Begin (hint.gameObject, 0.3f, Vector3.one).method = NTweener.Method.EaseOut;
+		TweenScale.Begin (hint.gameObject, 0.3f, Vector3.one).method = UITweener.Method.EaseOut;
 		if (id == 7){
 			yield return new WaitForSeconds (1f);
 			continueButton.SetActive (true);

@@ -291,12 +291,12 @@ public class PlatformUIController : UIController {
 		}
 		tempPlaying = true;
 		tempMissionText.text = gm.GetMissionText(index);
-		TweenPosition.Begin(tempMission, 0.3f, tempVisible).method = NTweener.Method.EaseInOut;
+		TweenPosition.Begin(tempMission, 0.3f, tempVisible).method = UITweener.Method.EaseInOut;
 		tempMission.audio.Play();
 		yield return new WaitForSeconds(0.4f);
 		tempMission.transform.Find("temp-particle").particleSystem.Play ();
 		yield return new WaitForSeconds(2f);
-		TweenPosition.Begin(tempMission, 0.3f, tempHidden).method = NTweener.Method.EaseInOut;
+		TweenPosition.Begin(tempMission, 0.3f, tempHidden).method = UITweener.Method.EaseInOut;
 		yield return new WaitForSeconds(0.5f);
 		// The banner takes about 3.2 s, so the missions object may be gone by now if the scene
 		// changed in between.
@@ -334,9 +334,9 @@ public class PlatformUIController : UIController {
 	public IEnumerator ShowDayAnimation()
 	{
 		yield return new WaitForSeconds(0.5f);
-        TweenPosition.Begin(dayAnimation.gameObject, 0.5f, centerPosition).method = NTweener.Method.EaseInOut;
+        TweenPosition.Begin(dayAnimation.gameObject, 0.5f, centerPosition).method = UITweener.Method.EaseInOut;
         yield return new WaitForSeconds(2f);
-        TweenPosition.Begin(dayAnimation.gameObject, 0.5f, bottomPosition).method = NTweener.Method.EaseInOut;
+        TweenPosition.Begin(dayAnimation.gameObject, 0.5f, bottomPosition).method = UITweener.Method.EaseInOut;
 	}
 	
 	void Update () 
@@ -434,12 +434,12 @@ public class PlatformUIController : UIController {
 	
 	void HidePopUp()
 	{
-		TweenPosition.Begin(popup, 0.3f, popupHidden).method = NTweener.Method.EaseOut;
+		TweenPosition.Begin(popup, 0.3f, popupHidden).method = UITweener.Method.EaseOut;
 	}
 	
 	void ShowPopUp()
 	{
-		TweenPosition.Begin(popup, 0.3f, popupVisible).method = NTweener.Method.EaseOut;
+		TweenPosition.Begin(popup, 0.3f, popupVisible).method = UITweener.Method.EaseOut;
 	}
 	
 	void CoffeeButton()
@@ -530,7 +530,7 @@ public class PlatformUIController : UIController {
 			// Pausing freezes Time.timeScale, so any coroutine that waits on WaitForSeconds stalls
 			// until play resumes.
 			Time.timeScale = 0f;
-			TweenPosition.Begin(missions, 0.3f, missionVisible).method = NTweener.Method.EaseOut;
+			TweenPosition.Begin(missions, 0.3f, missionVisible).method = UITweener.Method.EaseOut;
 			homeButton.SetActive(true);
 		}
 		else
@@ -548,7 +548,7 @@ public class PlatformUIController : UIController {
 			}
 			ToggleController(true);
 			Time.timeScale = 1f;
-			TweenPosition.Begin(missions, 0.3f, missionHidden).method = NTweener.Method.EaseOut;
+			TweenPosition.Begin(missions, 0.3f, missionHidden).method = UITweener.Method.EaseOut;
 			homeButton.SetActive(false);
 		}
 	}
@@ -752,7 +752,7 @@ public class PlatformUIController : UIController {
 			Interstitials.showAd();
 		}
 		
-		TweenPosition.Begin(losePanel, 0.5f, Vector3.zero).method = NTweener.Method.EaseOut;
+		TweenPosition.Begin(losePanel, 0.5f, Vector3.zero).method = UITweener.Method.EaseOut;
 		yield return new WaitForSeconds(0.5f);
 		
 		homeButton.SetActive(true);

@@ -256,7 +256,7 @@ public class ShopControllerNew : MonoBehaviour
             {
                 Vector3 tmphiddenPosition = hiddenPosition;
                 tmphiddenPosition.x = activeList.transform.localPosition.x;
-                TweenPosition.Begin(activeList, 0.3f, tmphiddenPosition).method = NTweener.Method.EaseInOut;
+                TweenPosition.Begin(activeList, 0.3f, tmphiddenPosition).method = UITweener.Method.EaseInOut;
                 yield return new WaitForSeconds(0.3f);
             }
 
@@ -294,7 +294,7 @@ public class ShopControllerNew : MonoBehaviour
 
             activeList.transform.localPosition = hiddenPosition * -1;
 
-            TweenPosition.Begin(activeList, 0.3f, Vector3.zero).method = NTweener.Method.EaseInOut;
+            TweenPosition.Begin(activeList, 0.3f, Vector3.zero).method = UITweener.Method.EaseInOut;
             yield return new WaitForSeconds(0.3f);
 
             activeButton.spriteName = "active";
@@ -566,12 +566,12 @@ public class ShopControllerNew : MonoBehaviour
 
     void HidePopUp()
     {
-        TweenPosition.Begin(popup, 0.3f, popupHidden).method = NTweener.Method.EaseOut;
+        TweenPosition.Begin(popup, 0.3f, popupHidden).method = UITweener.Method.EaseOut;
     }
 
     void ShowPopUp()
     {
-        TweenPosition.Begin(popup, 0.3f, popupVisible).method = NTweener.Method.EaseOut;
+        TweenPosition.Begin(popup, 0.3f, popupVisible).method = UITweener.Method.EaseOut;
     }
 
     void BuyGreen()
@@ -836,7 +836,7 @@ public class ShopControllerNew : MonoBehaviour
 
             Vector3 nextPosition = activeList.transform.localPosition;
             nextPosition.x = (-1 * itemSwipeX * (activelistIndex - 1));
-            TweenPosition.Begin(activeList, 0.3f, nextPosition).method = NTweener.Method.EaseInOut;
+            TweenPosition.Begin(activeList, 0.3f, nextPosition).method = UITweener.Method.EaseInOut;
         } else
         {
             if (activelistIndex != 1)
@@ -846,7 +846,7 @@ public class ShopControllerNew : MonoBehaviour
             
             Vector3 nextPosition = activeList.transform.localPosition;
             nextPosition.x = (-1 * itemSwipeX * (activelistIndex - 1));
-            TweenPosition.Begin(activeList, 0.3f, nextPosition).method = NTweener.Method.EaseInOut;
+            TweenPosition.Begin(activeList, 0.3f, nextPosition).method = UITweener.Method.EaseInOut;
         }
 
         yield return new WaitForSeconds(0.3f);

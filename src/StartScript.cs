@@ -23,12 +23,12 @@ public class StartScript : MonoBehaviour
 		audio.Play();
 
 		yield return new WaitForSeconds(0.25f);
-		TweenColor.Begin(go, 1.5f, visible).method = NTweener.Method.EaseOut;
+		TweenColor.Begin(go, 1.5f, visible).method = UITweener.Method.EaseOut;
 
 		// The 2.5 second wait includes the 1.5 second fade-in, so the logo stays fully visible for
 		// 1 second.
 		yield return new WaitForSeconds(2.5f);
-		TweenColor.Begin(go, 1.5f, hidden).method = NTweener.Method.EaseOut;
+		TweenColor.Begin(go, 1.5f, hidden).method = UITweener.Method.EaseOut;
 
 		yield return new WaitForSeconds(2f);
 		Application.LoadLevel(1);

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stand-in for the NGUI interface kit's colour tween: fades the colour of the object's widget.
 /// </summary>
-public class TweenColor : NTweener {
+public class TweenColor : UITweener {
 	UIWidget widget;
 	Color from;
 	Color to;

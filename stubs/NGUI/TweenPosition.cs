@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stand-in for the NGUI interface kit's position tween: moves the object's local position.
 /// </summary>
-public class TweenPosition : NTweener {
+public class TweenPosition : UITweener {
 	Vector3 from;
 	Vector3 to;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stand-in for the NGUI interface kit's rotation tween: turns the object's local rotation.
 /// </summary>
-public class TweenRotation : NTweener {
+public class TweenRotation : UITweener {
 	Quaternion from;
 	Quaternion to;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Stand-in for the NGUI interface kit's scale tween: changes the object's local scale.
 /// </summary>
-public class TweenScale : NTweener {
+public class TweenScale : UITweener {
 	Vector3 from;
 	Vector3 to;
 

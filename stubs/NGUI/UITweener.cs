@@ -7,7 +7,7 @@ using UnityEngine;
 /// callers set method and style after it. Once ends exactly on the target and disables itself;
 /// Loop starts again from the beginning; PingPong runs back and forth.
 /// </summary>
-public abstract class NTweener : MonoBehaviour {
+public abstract class UITweener : MonoBehaviour {
 	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
 	public enum Style { Once, Loop, PingPong }
 
@@ -19,7 +19,7 @@ public abstract class NTweener : MonoBehaviour {
 	float direction = 1f;
 	float lastRealtime;
 
-	protected static T Prepare<T> (GameObject go, float duration) where T : NTweener {
+	protected static T Prepare<T> (GameObject go, float duration) where T : UITweener {
 		T tween = go.GetComponent<T>();
 		if (tween == null) {
 			tween = go.AddComponent<T>();
