@@ -320,7 +320,7 @@ public class MainMenuController : MonoBehaviour {
 	/// "Day 4".
 	/// </summary>
 	string DayText(int dayCount){
-		string temp = gm.lang[12];
+		string temp = gm.lang[(int)GameManager.Labels.dayNumber];
 		temp = temp.Replace("[X]",""+dayCount);
 		return temp;
 	}

@@ -138,7 +138,7 @@ public class PlatformUIController : UIController {
 				missions.transform.Find("mission-" + (i+1) + "-holder/text").GetComponent<UILabel>().text = gm.GetMissionText(i);
 				if (gm.activeMissionsDone[i] == 1)
 				{
-					missions.transform.Find("mission-" + (i+1) + "-holder/tmp-count").GetComponent<UILabel>().SetLocalText(11);
+					missions.transform.Find("mission-" + (i+1) + "-holder/tmp-count").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.done);
 					missions.transform.Find("mission-" + (i+1) + "-holder/count").GetComponent<UILabel>().enabled = false;
 					missions.transform.Find("mission-" + (i+1) + "-holder/bg").GetComponent<UISprite>().spriteName = "finished-bg";
 					continue;
@@ -274,7 +274,7 @@ public class PlatformUIController : UIController {
 	
 	string DayText(int dayCount)
 	{
-		string text = gm.lang[12];
+		string text = gm.lang[(int)GameManager.Labels.dayNumber];
 		text = text.Replace("[X]", "" + dayCount);
 		return text;
 	}
@@ -304,7 +304,7 @@ public class PlatformUIController : UIController {
 			yield break;
 		if (!isTut)
 		{
-			missions.transform.Find("mission-" + (index+1) + "-holder/tmp-count").GetComponent<UILabel>().SetLocalText(11);
+			missions.transform.Find("mission-" + (index+1) + "-holder/tmp-count").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.done);
 			missions.transform.Find("mission-" + (index+1) + "-holder/count").GetComponent<UILabel>().enabled = false;
 			missions.transform.Find("mission-" + (index+1) + "-holder/bg").GetComponent<UISprite>().spriteName = "finished-bg";
 		}

@@ -115,7 +115,7 @@ public class ShopControllerNew : MonoBehaviour
                     	costume.FindChild("buttons/lock-icon").gameObject.SetActive(false);
 						costume.FindChild("buttons/cost").GetComponent<UILabel>().text = costumeCosts[i].ToString();
 					} else {
-						costume.FindChild("buttons/cost").GetComponent<UILabel>().SetLocalText(13, " " + requiredLvl.ToString());
+						costume.FindChild("buttons/cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.level, " " + requiredLvl.ToString());
 					}
 					if (costumeGreenCosts[i] > 0)
 					{
@@ -131,7 +131,7 @@ public class ShopControllerNew : MonoBehaviour
                 case 1:
                     costume.FindChild("buttons/equip-label").gameObject.SetActive(true);
                     costume.FindChild("buttons/equip-button").gameObject.SetActive(true);
-                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText(23);
+                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.equipButton);
                     costume.FindChild("buttons/cost").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-normal").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-green").gameObject.SetActive(false);
@@ -143,7 +143,7 @@ public class ShopControllerNew : MonoBehaviour
                 case 2:
                     costume.FindChild("buttons/equip-label").gameObject.SetActive(true);
                     costume.FindChild("buttons/equip-button").gameObject.SetActive(true);
-                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText(24);
+                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.unequipButton);
                     costume.FindChild("buttons/cost").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-normal").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-green").gameObject.SetActive(false);
@@ -178,7 +178,7 @@ public class ShopControllerNew : MonoBehaviour
                         tool.FindChild("buy-icon").gameObject.SetActive(false);
                         ToCenter(tool.FindChild("cost"));
                     } else {
-                        tool.FindChild("cost").GetComponent<UILabel>().SetLocalText(25);
+                        tool.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
                         tool.FindChild("buy-icon").gameObject.SetActive(false);
                         ToCenter(tool.FindChild("cost"));
                     }
@@ -196,7 +196,7 @@ public class ShopControllerNew : MonoBehaviour
                     freeMush.FindChild("cost").GetComponent<UILabel>().text = "+" + freeMushroomCosts[index].ToString();
                     break;
                 case 1:
-                    freeMush.FindChild("cost").GetComponent<UILabel>().SetLocalText(25);
+                    freeMush.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
                     freeMush.FindChild("buy-icon").gameObject.SetActive(false);
                     ToCenter(freeMush.FindChild("cost"));
                     break;
@@ -692,7 +692,7 @@ public class ShopControllerNew : MonoBehaviour
                             ToCenter(toolSelected.FindChild("cost"));
                         } else {
                             toolSelected.FindChild("buy-icon").gameObject.SetActive(false);
-                            toolSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText(25);
+                            toolSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
                             ToCenter(toolSelected.FindChild("cost"));
                         }
 
@@ -754,7 +754,7 @@ public class ShopControllerNew : MonoBehaviour
                             PlayerPrefs.SetInt(freeMushroomNames[index] + "-owned", 1);
                             Transform toolSelected = freeMushroomList.transform.FindChild("item-" + activelistIndex);
                             toolSelected.FindChild("buy-icon").gameObject.SetActive(false);
-                            toolSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText(25);
+                            toolSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
                             ToCenter(toolSelected.FindChild("cost"));
                             buySound.audio.Play();
                             totalMushrooms.text = gm.TotalMushrooms.ToString();
@@ -779,7 +779,7 @@ public class ShopControllerNew : MonoBehaviour
                         costume.FindChild("buttons/lock-icon").gameObject.SetActive(false);
                         costume.FindChild("buttons/cost").GetComponent<UILabel>().text = costumeCosts[i].ToString();
                     } else {
-                        costume.FindChild("buttons/cost").GetComponent<UILabel>().SetLocalText(13, " " + requiredLvl.ToString());
+                        costume.FindChild("buttons/cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.level, " " + requiredLvl.ToString());
                     }
                     if (costumeGreenCosts[i] > 0)
                     {
@@ -795,7 +795,7 @@ public class ShopControllerNew : MonoBehaviour
                 case 1:
                     costume.FindChild("buttons/equip-label").gameObject.SetActive(true);
                     costume.FindChild("buttons/equip-button").gameObject.SetActive(true);
-                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText(23);
+                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.equipButton);
                     costume.FindChild("buttons/cost").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-normal").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-green").gameObject.SetActive(false);
@@ -807,7 +807,7 @@ public class ShopControllerNew : MonoBehaviour
                 case 2:
                     costume.FindChild("buttons/equip-label").gameObject.SetActive(true);
                     costume.FindChild("buttons/equip-button").gameObject.SetActive(true);
-                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText(24);
+                    costume.FindChild("buttons/equip-label").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.unequipButton);
                     costume.FindChild("buttons/cost").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-normal").gameObject.SetActive(false);
                     costume.FindChild("buttons/buy-green").gameObject.SetActive(false);
