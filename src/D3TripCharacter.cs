@@ -20,7 +20,7 @@ public class D3TripCharacter : MonoBehaviour
     private D3TripUIController uiController;
     private Animation anim;
     public Vector3 hiz;
-    UILabel saniye;
+    UILabel metersText;
     public bool isDead;
     private float difficulty=1;
     private int layerMask;
@@ -74,7 +74,7 @@ public class D3TripCharacter : MonoBehaviour
         distToGround = transform.FindChild("Physical Collider").collider.bounds.extents.y;
         canJump = true;
         layerMask = (1 << 11);
-        saniye = GameObject.Find("saniye").GetComponent<UILabel>();
+        metersText = GameObject.Find("saniye").GetComponent<UILabel>();
         SetRagdoll(false, Vector3.zero);
         hasCollected = false;
 
@@ -143,7 +143,7 @@ public class D3TripCharacter : MonoBehaviour
         // Distance counts from x = 1 at 0.75 metres per unit: x = 41 gives (40 * 0.75) = 30 M. The
         // int cast truncates toward zero.
         meters = (int)( (transform.position.x-1) * 0.75f);
-        saniye.text = meters + " M.";
+        metersText.text = meters + " M.";
 
         if (isGrounded())        //isGrounded ile animasyon controlu
         {
@@ -423,7 +423,7 @@ private IEnumerator DisableAura()
             }
         }
     }
-    private void dieFromBoss(GameObject bomb)
+    private void dieFromBoss(GameObject boss)
     {
         if (!isDead)
         {

@@ -18,15 +18,15 @@ public class D3TripLandCreator : MonoBehaviour
 	// Use this for initialization
 	void Start () {
         //get lands and remove 0.01f because we are using one way colliders
-        GameObject leftOBJ = GameObject.Find("Land");
+        GameObject centerOBJ = GameObject.Find("Land");
 		GameObject rightOBJ = GameObject.Find("LandRight");
-		GameObject centerOBJ = GameObject.Find("LandLeft");
+		GameObject leftOBJ = GameObject.Find("LandLeft");
 
-		landWidth = leftOBJ.renderer.bounds.max.x - leftOBJ.renderer.bounds.min.x - 0.01f;
-		leftWidth = centerOBJ.renderer.bounds.max.x - centerOBJ.renderer.bounds.min.x - 0.01f;
+		landWidth = centerOBJ.renderer.bounds.max.x - centerOBJ.renderer.bounds.min.x - 0.01f;
+		leftWidth = leftOBJ.renderer.bounds.max.x - leftOBJ.renderer.bounds.min.x - 0.01f;
 		rightWidth = rightOBJ.renderer.bounds.max.x - rightOBJ.renderer.bounds.min.x - 0.01f;
 
-		landHeight = leftOBJ.renderer.bounds.max.y - leftOBJ.renderer.bounds.min.y;
+		landHeight = centerOBJ.renderer.bounds.max.y - centerOBJ.renderer.bounds.min.y;
 
 		CreateSet(Random.Range(20,40));
 	}
@@ -83,8 +83,8 @@ public class D3TripLandCreator : MonoBehaviour
 		landlord.transform.parent = parents;
         landlord.layer = 11;
         // Gap of 4 or 6 units: Range(2, 4) gives 2 or 3, doubled.
-        float i1 = UnityEngine.Random.Range(2, 4)*2;
+        float gap = UnityEngine.Random.Range(2, 4)*2;
         startVector.x += width;
-        startVector.x += i1;
+        startVector.x += gap;
 	}
 }

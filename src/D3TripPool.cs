@@ -15,7 +15,7 @@ public class D3TripPool : MonoBehaviour
     List<GameObject>[] prefabsList = new List<GameObject>[3];
     List<GameObject> mushroomPrefabsList = new List<GameObject>();
     Stack<GameObject> mushroomStack = new Stack<GameObject>();
-    int[] notRepeatTheese = { -1, -1 };
+    int[] notRepeatThese = { -1, -1 };
     
     private GameManager gm;
 
@@ -191,12 +191,12 @@ public class D3TripPool : MonoBehaviour
     void InsertIndex(int index)
     {
         // Keeps exactly the two most recent indexes, newest first.
-        notRepeatTheese = new int[] { index, notRepeatTheese[0] };
+        notRepeatThese = new int[] { index, notRepeatThese[0] };
         return;
     }
     bool CheckIndex(int index)
     {
-        return index == notRepeatTheese[0] || index == notRepeatTheese[1];
+        return index == notRepeatThese[0] || index == notRepeatThese[1];
     }
 
 }

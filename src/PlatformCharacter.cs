@@ -450,11 +450,11 @@ public class PlatformCharacter : MonoBehaviour {
 
 		if (isDead){return;}
 		if (isTut){
-			string tryo = other.gameObject.name;
-			if (tryo.StartsWith("tut_")){
+			string triggerName = other.gameObject.name;
+			if (triggerName.StartsWith("tut_")){
 				// Tutorial triggers must be named "tut_<number>". A name without a number after
 				// the underscore throws here.
-				int id = int.Parse(tryo.Split('_')[1]);
+				int id = int.Parse(triggerName.Split('_')[1]);
 				StartCoroutine(GameObject.Find("Tutorial").GetComponent<PlatformTutorial>().ActivateTut(id,true));
 			}
 		}
@@ -642,7 +642,7 @@ public class PlatformCharacter : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator dieFromGnomeFlying (GameObject y) {
+	private IEnumerator dieFromGnomeFlying (GameObject gnome) {
 
 		if (!isDead && !underAttack){
 			underAttack = true;
@@ -654,7 +654,7 @@ public class PlatformCharacter : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator dieFromGnomeRanged (GameObject y) {
+	private IEnumerator dieFromGnomeRanged (GameObject axe) {
 		if (!isDead & !underAttack) {
 
 			int ind = gm.FindMissionIndex(19);
@@ -667,8 +667,8 @@ public class PlatformCharacter : MonoBehaviour {
 			}
 
 			underAttack = true;
-			if (y != null){
-				Destroy(y);
+			if (axe != null){
+				Destroy(axe);
 			}
 			BloodPlay();
 			StartCoroutine(AnimateZ(-2f));
@@ -694,10 +694,10 @@ public class PlatformCharacter : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator dieFromGnomeMelee (GameObject y) {
+	public IEnumerator dieFromGnomeMelee (GameObject gnome) {
 		if (!isDead & !underAttack) {
 			underAttack = true;
-			PlatformGnomeMelee g = y.GetComponent<PlatformGnomeMelee> ();
+			PlatformGnomeMelee g = gnome.GetComponent<PlatformGnomeMelee> ();
 			if (g.attacking) {
 				BloodPlay ();
 				StartCoroutine (AnimateZ (-3f));

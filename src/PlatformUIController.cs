@@ -81,17 +81,17 @@ public class PlatformUIController : UIController {
 	private string androidBannerKey = "YOUR_ANDROID_BANNER_AD_UNIT_ID";
 	private string iosBannerKey = "YOUR_IOS_BANNER_AD_UNIT_ID";
 	
-	private bool adRecieved;
+	private bool adReceived;
 	private void receivedAdEvent(){
 		
-		if(!adRecieved){
-			adRecieved = true; //must be here
+		if(!adReceived){
+			adReceived = true; //must be here
 			
 			// Shrinks the camera viewport by the banner height so the banner does not cover the
 			// game. The flag limits this to the first ad received.
 			GameObject.Find("Camera").camera.rect = new Rect(0f, 0f, 1f, (Screen.height - AdMobAndroid.getAdViewHeight()) / (float)Screen.height);
 			
-		} //adRecieved
+		} //adReceived
 		
 	} //receivedAdEvent
 	

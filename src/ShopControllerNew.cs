@@ -309,8 +309,8 @@ public class ShopControllerNew : MonoBehaviour
         Color targetCol;
         foreach (Transform item in activeList.transform)
         {
-            int index2 = System.Int32.Parse(item.gameObject.name.Split(new char[1] {'-'}) [1]) - 1;
-            if (index2 == index)
+            int itemIndex = System.Int32.Parse(item.gameObject.name.Split(new char[1] {'-'}) [1]) - 1;
+            if (itemIndex == index)
             {
                 targetCol = opaque;
             } else
@@ -320,10 +320,10 @@ public class ShopControllerNew : MonoBehaviour
             foreach (Transform part in item)
             {
                 part.GetComponent<UIWidget>().color = targetCol;
-                if (index2 == index && (part.name == "buy"))
+                if (itemIndex == index && (part.name == "buy"))
                 {
                     part.collider.enabled = true;
-                } else if (index2 != index && (part.name == "buy"))
+                } else if (itemIndex != index && (part.name == "buy"))
                 {
                     part.collider.enabled = false;
                 }
@@ -334,7 +334,7 @@ public class ShopControllerNew : MonoBehaviour
                 {
                     part.GetComponent<UIWidget>().color = targetCol;
                     if (part.collider) {
-                        part.collider.enabled = (index2 == index);
+                        part.collider.enabled = (itemIndex == index);
                     }
                 }
             }
@@ -752,10 +752,10 @@ public class ShopControllerNew : MonoBehaviour
                         {
                             gm.TotalMushrooms += freeMushroomCosts[index];
                             PlayerPrefs.SetInt(freeMushroomNames[index] + "-owned", 1);
-                            Transform toolSelected = freeMushroomList.transform.FindChild("item-" + activelistIndex);
-                            toolSelected.FindChild("buy-icon").gameObject.SetActive(false);
-                            toolSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
-                            ToCenter(toolSelected.FindChild("cost"));
+                            Transform freeMushSelected = freeMushroomList.transform.FindChild("item-" + activelistIndex);
+                            freeMushSelected.FindChild("buy-icon").gameObject.SetActive(false);
+                            freeMushSelected.FindChild("cost").GetComponent<UILabel>().SetLocalText((int)GameManager.Labels.owned);
+                            ToCenter(freeMushSelected.FindChild("cost"));
                             buySound.audio.Play();
                             totalMushrooms.text = gm.TotalMushrooms.ToString();
                         }
