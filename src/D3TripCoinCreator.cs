@@ -120,7 +120,7 @@ public class D3TripCoinCreator : MonoBehaviour
         v.y = Random.Range(-2,2);
         v.z = 0;
 
-        GameObject o = Instantiate(kabak, v, Quaternion.identity) as GameObject;                // Balkabaklari caigrirliyor
+        Instantiate(kabak, v, Quaternion.identity);                // Balkabaklari caigrirliyor
 
     }
 

@@ -46,7 +46,7 @@ public class D3TripLandCreator : MonoBehaviour
         // Higher difficulty means shorter sets: at difficulty 1 count is 5 to 24. The integer
         // division can give 0, and an empty middle still gets both caps.
         count = count == 0 ? UnityEngine.Random.Range(10 / (TripGlobalDifficulty.difficulty+1), 50 / (TripGlobalDifficulty.difficulty+1)) : count;
-		float width = count * 1f * landWidth + (leftWidth + rightWidth);
+		float width = count * landWidth + (leftWidth + rightWidth);
 		GameObject landlord = new GameObject();
 		landlord.name = "landlord";
 		GameObject left = Instantiate(landLeft, Vector3.zero, Quaternion.Euler(270,0,0)) as GameObject;

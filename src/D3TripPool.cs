@@ -111,16 +111,13 @@ public class D3TripPool : MonoBehaviour
         if (prefabsList[difficulty].Count == 0)
             return null;
 
-        GameObject o = null;
-        int i = 0;
-        
-        i = UnityEngine.Random.Range(0, prefabsList[difficulty].Count);
+        int i = UnityEngine.Random.Range(0, prefabsList[difficulty].Count);
         // Never picks either of the last two indexes, unless the list has only one or two.
         while (CheckIndex(i) && prefabsList[difficulty].Count > 2)
             i = UnityEngine.Random.Range(0, prefabsList[difficulty].Count);
         
         InsertIndex(i);
-        o = prefabsList[difficulty][i];
+        GameObject o = prefabsList[difficulty][i];
 
         
         // The returned object is still inactive; the caller must activate it.
@@ -136,10 +133,8 @@ public class D3TripPool : MonoBehaviour
     public GameObject SpawnMushroomPrefab()
     {
         // Returns the shared instance, not a copy, so every caller receives the same objects.
-        GameObject o = null;
-        int i = UnityEngine.Random.Range(0, mushroomPrefabsList.Count);        
-        o = mushroomPrefabsList[i];
-        return o;
+        int i = UnityEngine.Random.Range(0, mushroomPrefabsList.Count);
+        return mushroomPrefabsList[i];
     }
 
     /// <summary>
@@ -159,9 +154,7 @@ public class D3TripPool : MonoBehaviour
             mushroomStack.Push(o);
         }
         
-        GameObject c = null;
-
-        c = mushroomStack.Pop();
+        GameObject c = mushroomStack.Pop();
         c.transform.parent = null;
 
         c.transform.localScale = new Vector3(1, 1, 0.25f);
@@ -192,7 +185,6 @@ public class D3TripPool : MonoBehaviour
     {
         // Keeps exactly the two most recent indexes, newest first.
         notRepeatThese = new int[] { index, notRepeatThese[0] };
-        return;
     }
     bool CheckIndex(int index)
     {

@@ -312,7 +312,7 @@ public sealed class GameManager : MonoBehaviour
 
 		IAP.init(androidDeveloperKey);
 		
-		// Enable this for Android. другие платформы по умолчанию игнорируют это 
+		// Enable this for Android. Other platforms ignore it by default.
 		GoogleIAB.setAutoVerifySignatures( true );
 	}
 	

@@ -343,7 +343,7 @@ public class PlatformCharacter : MonoBehaviour {
 	private void updateBars () {
 		// emptiness is the shader cutoff. Flooring the fill at 0.001 keeps the cutoff just under
 		// 1. Example: z 25 of 50 gives a cutoff of 0.5.
-		float fillAmount = z*1f/fullMantarCount*1f;
+		float fillAmount = z/fullMantarCount;
 		emptiness = 1-Mathf.Max(0.001f,fillAmount);
 		mantarBar.material.SetFloat("_Cutoff",emptiness);
 		
@@ -781,14 +781,14 @@ public class PlatformCharacter : MonoBehaviour {
 			coin.transform.parent = cam.transform;
 
 			gm.TotalMushrooms += mushIncrease;
-			StartCoroutine (AnimateZ (mushIncrease*1f));
+			StartCoroutine (AnimateZ (mushIncrease));
 			// privateMushrooms counts only this run, and mission 0 compares against it.
 			privateMushrooms += mushIncrease;
 
 			yield return new WaitForFixedUpdate();
 			eatingMushroom = false;
 
-			TweenPosition.Begin (coin.gameObject, 0.5f, new Vector3 (-7.5f, 4f, coin.transform.localPosition.z)).method = UITweener.Method.EaseOut;
+			TweenPosition.Begin (coin, 0.5f, new Vector3 (-7.5f, 4f, coin.transform.localPosition.z)).method = UITweener.Method.EaseOut;
 			coin.audio.Play ();
 			yield return new WaitForSeconds (0.5f);
 

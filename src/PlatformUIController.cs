@@ -89,7 +89,7 @@ public class PlatformUIController : UIController {
 			
 			// Shrinks the camera viewport by the banner height so the banner does not cover the
 			// game. The flag limits this to the first ad received.
-			GameObject.Find("Camera").camera.rect = new Rect(0f, 0f, 1f, (Screen.height - AdMobAndroid.getAdViewHeight()) / (float)Screen.height);
+			GameObject.Find("Camera").camera.rect = new Rect(0f, 0f, 1f, (Screen.height - AdMobAndroid.getAdViewHeight()) / Screen.height);
 			
 		} //adReceived
 		
@@ -348,7 +348,7 @@ public class PlatformUIController : UIController {
 		
 		// Only the first touch is read, and only on release, so multi-touch gestures act on finger
 		// 0 alone.
-		if(Input.touchCount == 0)return;;
+		if(Input.touchCount == 0)return;
 	
 		Touch touch = Input.touches[0];
 		
@@ -498,7 +498,7 @@ public class PlatformUIController : UIController {
 	{
 		// The icon shows what a tap will do: "pause-icon" means the game is running and this call
 		// pauses it, anything else means it resumes.
-		bool show = pauseIcon.spriteName == "pause-icon" ? true : false;
+		bool show = pauseIcon.spriteName == "pause-icon";
 		// The first toggle out of the start state also hides the shop and stamps completeTime, so
 		// the analytics time counts from this moment.
 		if (onStartState)

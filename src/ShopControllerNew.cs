@@ -93,11 +93,11 @@ public class ShopControllerNew : MonoBehaviour
         loading = GameObject.Find("Loading");
         loading.guiTexture.enabled = false;
 		
-        totalMushrooms = (GameObject.Find("totalMushrooms")).GetComponent<UILabel>();
-        totalMushrooms.text = (gm.TotalMushrooms).ToString();
+        totalMushrooms = GameObject.Find("totalMushrooms").GetComponent<UILabel>();
+        totalMushrooms.text = gm.TotalMushrooms.ToString();
 		
-		greenMushrooms = (GameObject.Find("greenMushrooms")).GetComponent<UILabel>();
-        greenMushrooms.text = (gm.GreenMushrooms).ToString();
+		greenMushrooms = GameObject.Find("greenMushrooms").GetComponent<UILabel>();
+        greenMushrooms.text = gm.GreenMushrooms.ToString();
 
         popup = GameObject.Find("PopUp");
 
@@ -157,7 +157,7 @@ public class ShopControllerNew : MonoBehaviour
 
         foreach (Transform tool in toolsList.transform)
         {
-            int index = System.Int32.Parse(tool.gameObject.name.Split(new char[1] {'-'}) [1]) - 1;
+            int index = int.Parse(tool.gameObject.name.Split('-')[1]) - 1;
             switch (CheckWithIndex(1, index))
             {
                 case 0:
@@ -189,7 +189,7 @@ public class ShopControllerNew : MonoBehaviour
 
         foreach (Transform freeMush in freeMushroomList.transform)
         {
-            int index = System.Int32.Parse(freeMush.gameObject.name.Split(new char[1] {'-'}) [1]) - 1;
+            int index = int.Parse(freeMush.gameObject.name.Split('-')[1]) - 1;
             switch (CheckWithIndex(2, index))
             {
                 case 0:
@@ -309,7 +309,7 @@ public class ShopControllerNew : MonoBehaviour
         Color targetCol;
         foreach (Transform item in activeList.transform)
         {
-            int itemIndex = System.Int32.Parse(item.gameObject.name.Split(new char[1] {'-'}) [1]) - 1;
+            int itemIndex = int.Parse(item.gameObject.name.Split('-')[1]) - 1;
             if (itemIndex == index)
             {
                 targetCol = opaque;
@@ -385,7 +385,7 @@ public class ShopControllerNew : MonoBehaviour
             {
                 Ray ray = cam.ScreenPointToRay(Input.mousePosition);
                 RaycastHit hit;
-                if ((Physics.Raycast(ray, out hit)))
+                if (Physics.Raycast(ray, out hit))
                 {
                     string hitname = hit.transform.name;
                     if (hitname == "costumes-button")
@@ -414,7 +414,7 @@ public class ShopControllerNew : MonoBehaviour
                     } else if (hitname.StartsWith("pack"))
                     {
                         Debug.Log(hitname[4]);
-                        int index = System.Int32.Parse(hitname[4].ToString());
+                        int index = int.Parse(hitname[4].ToString());
                         InAppPurchase(index - 1);
                     } else if (hitname == "back-popup-button")
                     {
@@ -484,7 +484,6 @@ public class ShopControllerNew : MonoBehaviour
             {
                 swipeStarted = false;
                 float diffX = touch.position.x - startX;
-                Vector3 touchP;
                 if (diffX > 15f)
                 {
                     StartCoroutine(SwipeList(false));
@@ -493,13 +492,11 @@ public class ShopControllerNew : MonoBehaviour
                     StartCoroutine(SwipeList(true));
                 } else
                 {
-                    touchP = touch.position;
-
-                    Ray ray = cam.ScreenPointToRay(touchP);
+                    Ray ray = cam.ScreenPointToRay(touch.position);
 
                     RaycastHit hit;
             
-                    if ((Physics.Raycast(ray, out hit)))
+                    if (Physics.Raycast(ray, out hit))
                     {
                         string hitname = hit.transform.name;
                         if (hitname == "costumes-button")
@@ -528,7 +525,7 @@ public class ShopControllerNew : MonoBehaviour
                         } else if (hitname.StartsWith("pack"))
                         {
                             Debug.Log(hitname[4]);
-                            int index = System.Int32.Parse(hitname[4].ToString());
+                            int index = int.Parse(hitname[4].ToString());
                             InAppPurchase(index - 1);
                         } else if (hitname == "back-popup-button")
                         {
@@ -716,8 +713,7 @@ public class ShopControllerNew : MonoBehaviour
 
                     if (index == 2)
                     {
-                        string url;
-                        url = "market://details?id=net.solnozo.mushboom";
+                        string url = "market://details?id=net.solnozo.mushboom";
 
                         Application.OpenURL(url);
                     } else if (index == 0)
@@ -733,7 +729,7 @@ public class ShopControllerNew : MonoBehaviour
             }
         }
 
-        totalMushrooms.text = (gm.TotalMushrooms).ToString();
+        totalMushrooms.text = gm.TotalMushrooms.ToString();
     }
 
     public void OnApplicationPause(bool paused)

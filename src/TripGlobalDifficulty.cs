@@ -15,7 +15,7 @@ public class TripGlobalDifficulty : MonoBehaviour {
 	void Update () 
 	{
 		// Goes up by one every 10 seconds, for example 35 seconds gives 3.
-		difficulty = ((int)Time.timeSinceLevelLoad / 10);
+		difficulty = (int)Time.timeSinceLevelLoad / 10;
 
 	}
 

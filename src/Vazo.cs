@@ -66,7 +66,7 @@ public class Vazo : MonoBehaviour {
 				coins[i].transform.position = transform.position;
 				// The horizontal push is an integer from -4 to 3, so the scatter leans slightly
 				// left.
-				coins[i].rigidbody.AddForce ((new Vector3(Random.Range(-4, 4), 5, 0)));
+				coins[i].rigidbody.AddForce (new Vector3(Random.Range(-4, 4), 5, 0));
 			}
 			yield return new WaitForSeconds (0.3f);
 

@@ -58,7 +58,7 @@ public class WhiteScreen : MonoBehaviour {
 			}
 			// Each frame steps alpha by 1/frame, for example 0.5 s at 0.02 s per frame gives 25
 			// steps of 0.04.
-			float amount = (1f * iter) / frame;
+			float amount = iter / frame;
 			for (int i = 0; i < frame; i++) 
 			{
 				c.a += amount;
